@@ -17,8 +17,8 @@ public class FG_Random_Bodycolor : MonoBehaviour {
 		// The object named o_body_2 is painted in material slot 3, so it needs at least four
 		// materials.
 		if(!gameObject.name.Equals("o_body_2"))
-		(GetComponent<MeshRenderer>() as MeshRenderer).materials[0].color = colors[ri];
+		GetComponent<MeshRenderer>().materials[0].color = colors[ri];
 		else
-		(GetComponent<MeshRenderer>() as MeshRenderer).materials[3].color = colors[ri];
+		GetComponent<MeshRenderer>().materials[3].color = colors[ri];
 	}
 }
