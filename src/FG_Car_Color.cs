@@ -18,6 +18,6 @@ public class FG_Car_Color : MonoBehaviour {
 	void Start () {
 		// The integer Random.Range excludes its upper bound, so the index is 0 to 14 and colors
 		// needs at least 15 entries.
-		carRenderer.transform.GetComponent<Renderer>().materials[0].color = colors[Random.Range(0,15)];
+		carRenderer.materials[0].color = colors[Random.Range(0,15)];
 	}
 }
