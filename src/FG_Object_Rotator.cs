@@ -49,8 +49,8 @@ public class FG_Object_Rotator : MonoBehaviour {
 
 	void StartAngle () 
 	{
-		Quaternion Z_angle = Quaternion.Euler (0, default_rotation, 0);
-		transform.rotation = Quaternion.Slerp(transform.rotation, Z_angle, Time.deltaTime * speed);
+		Quaternion defaultAngle = Quaternion.Euler (0, default_rotation, 0);
+		transform.rotation = Quaternion.Slerp(transform.rotation, defaultAngle, Time.deltaTime * speed);
 	}
 	
 	void OnMouseDown()
